@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace DonchianChannel
+{
+	public partial class App
+	{
+	}
+}
