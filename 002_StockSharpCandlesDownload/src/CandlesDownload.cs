@@ -44,10 +44,8 @@ namespace StockSharp.CandlesDownload
 			// null and the next line throws.
 			var securityInfo = Securities.FirstOrDefault(f => f.Code == security.Code);
 
-			// Add throws if the key already exists, so calling twice with the same Security
-			// instance fails here.
-			security.ExtensionInfo.Add("FinamMarketId", securityInfo.FinamMarketId);
-			security.ExtensionInfo.Add("FinamSecurityId", securityInfo.FinamSecurityId);
+			security.ExtensionInfo["FinamMarketId"] = securityInfo.FinamMarketId;
+			security.ExtensionInfo["FinamSecurityId"] = securityInfo.FinamSecurityId;
 
 			return GetCandles(security, from, to, timeFrame);
 		}
