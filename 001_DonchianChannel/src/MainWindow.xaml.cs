@@ -40,7 +40,7 @@ namespace DonchianChannel
 		#region Settings
 		private void Draw(Candle candle)
 		{
-
+			this.GuiAsync(() => Chart.Draw(candle));
 		}
 		#endregion
 
@@ -87,6 +87,7 @@ namespace DonchianChannel
 								tbSecurity.Background = new SolidColorBrush(Colors.AntiqueWhite);
 								tbSecurity.Text = security.Name;
 								_security = security;
+								CreateGetCandles();
 							}
 						}
 					};
