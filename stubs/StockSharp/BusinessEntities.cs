@@ -17,6 +17,7 @@ namespace StockSharp.BusinessEntities
 			get { return _extensionInfo; }
 		}
 	}
+
 	public class Portfolio
 	{
 		public string Name { get; set; }

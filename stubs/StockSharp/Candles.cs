@@ -26,6 +26,7 @@ namespace StockSharp.Algo.Candles
 	{
 		public TimeSpan TimeFrame { get; set; }
 	}
+
 	public class CandleSeries
 	{
 		public CandleSeries(Type candleType, Security security, object arg)
