@@ -24,6 +24,8 @@ namespace DonchianChannel
 		private SafeConnection _connection;
 		private CandleManager _candleManager;
 		private CandleSeries _candleSeries;
+		private Action<IEnumerable<Security>> _newSecurities;
+		private Action<IEnumerable<Portfolio>> _newPortfolios;
 		private void CreateGetCandles()
 		{
 			// Requires _connection to be set, since the manager is built from its Trader.
@@ -70,9 +72,7 @@ namespace DonchianChannel
 				// second toggle while one is pending.
 				btnConnect.IsEnabled = false;
 
-				Action<IEnumerable<Security>> newSecurities = null;
-
-				newSecurities = securities =>
+				_newSecurities = securities =>
 				{
 					Action action = () =>
 					{
@@ -80,10 +80,8 @@ namespace DonchianChannel
 						{
 							if (security.Code == securityCode)
 							{
-								// Unsubscribed from inside the handler so the match is taken once;
-								// the local is assigned null first so the lambda can refer to
-								// itself.
-								_connection.Trader.NewSecurities -= newSecurities;
+								// Unsubscribed from inside the handler so the match is taken once.
+								_connection.Trader.NewSecurities -= _newSecurities;
 								tbSecurity.Background = new SolidColorBrush(Colors.AntiqueWhite);
 								tbSecurity.Text = security.Name;
 								_security = security;
@@ -97,9 +95,7 @@ namespace DonchianChannel
 					this.GuiAsync(action);
 				};
 
-				Action<IEnumerable<Portfolio>> newPortfolios = null;
-
-				newPortfolios = portfolios =>
+				_newPortfolios = portfolios =>
 				{
 					Action action = () =>
 					{
@@ -107,7 +103,7 @@ namespace DonchianChannel
 						{
 							if (portfolio.Name == "SPBFUT00EY2")
 							{
-								_connection.Trader.NewPortfolios -= newPortfolios;
+								_connection.Trader.NewPortfolios -= _newPortfolios;
 								tbPortfolio.Background = new SolidColorBrush(Colors.AntiqueWhite);
 								tbPortfolio.Text = portfolio.Name;
 								_portfolio = portfolio;
@@ -137,8 +133,8 @@ namespace DonchianChannel
 
 				// Handlers are attached before ConnectSafe so no early securities, portfolios or
 				// Connected event is missed.
-				_connection.Trader.NewSecurities += newSecurities;
-				_connection.Trader.NewPortfolios += newPortfolios;
+				_connection.Trader.NewSecurities += _newSecurities;
+				_connection.Trader.NewPortfolios += _newPortfolios;
 				_connection.Trader.Connected += connected;
 
 				_connection.ConnectSafe();
@@ -165,6 +161,13 @@ namespace DonchianChannel
 						btnConnect.IsEnabled = true;
 					});
 				};
+
+				// Handlers still waiting for the security or portfolio and the candles are
+				// dropped; the next Connect starts them again.
+				_connection.Trader.NewSecurities -= _newSecurities;
+				_connection.Trader.NewPortfolios -= _newPortfolios;
+				if (_candleManager != null)
+					_candleManager.Stop(_candleSeries);
 
 				_connection.Trader.Disconnected += disconnected;
 				_connection.DisConnectSafe();

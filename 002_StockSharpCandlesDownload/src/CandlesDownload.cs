@@ -40,9 +40,10 @@ namespace StockSharp.CandlesDownload
 
 		public IEnumerable<Candle> GetHistoryCandles(Security security, TimeSpan timeFrame, DateTime from, DateTime to)
 		{
-			// Matching is by Code only; when no listed instrument has this code, securityInfo is
-			// null and the next line throws.
+			// Matching is by Code only; a code that no listed instrument has gets no candles.
 			var securityInfo = Securities.FirstOrDefault(f => f.Code == security.Code);
+			if (securityInfo == null)
+				return Enumerable.Empty<Candle>();
 
 			security.ExtensionInfo["FinamMarketId"] = securityInfo.FinamMarketId;
 			security.ExtensionInfo["FinamSecurityId"] = securityInfo.FinamSecurityId;

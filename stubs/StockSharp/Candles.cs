@@ -1,5 +1,6 @@
 // Stand-in for the StockSharp.Algo.Candles members that the project calls.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using StockSharp.BusinessEntities;
 
@@ -53,6 +54,7 @@ namespace StockSharp.Algo.Candles
 	public class CandleManager
 	{
 		private readonly ITrader _trader;
+		private readonly Dictionary<CandleSeries, Action<IEnumerable<Trade>>> _handlers = new Dictionary<CandleSeries, Action<IEnumerable<Trade>>>();
 
 		public CandleManager(ITrader trader)
 		{
@@ -64,7 +66,7 @@ namespace StockSharp.Algo.Candles
 			var timeFrame = (TimeSpan)series.Arg;
 			TimeFrameCandle candle = null;
 
-			_trader.NewTrades += trades =>
+			_trader.NewTrades += _handlers[series] = trades =>
 			{
 				foreach (var trade in trades.Where(t => t.Security == series.Security))
 				{
@@ -84,6 +86,11 @@ namespace StockSharp.Algo.Candles
 					candle.TotalVolume += trade.Volume;
 				}
 			};
+		}
+
+		public void Stop(CandleSeries series)
+		{
+			_trader.NewTrades -= _handlers[series];
 		}
 	}
 }
