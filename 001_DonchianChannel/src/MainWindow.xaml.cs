@@ -48,7 +48,7 @@ namespace DonchianChannel
 
 		public MainWindow()
 		{
-			InitializeComponent(); ;
+			InitializeComponent();
 			_connection = new SafeConnection(new QuikTrader(QuikTerminal.GetDefaultPath()));
 		}
 
